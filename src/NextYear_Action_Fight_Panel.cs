@@ -133,6 +133,8 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 
 	private void ClickBtn_OK()
 	{
+		int moneyTotal = GameDataManager.GetMoneyTotal();
+		int shengWang = GameDataManager.GetShengWang();
 		// A tie counts as our win.
 		bool flag = this.meScore >= this.enemyScore;
 		if (flag)
@@ -143,9 +145,8 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 			GameDataManager.SetShengWang((int)((float)GameDataManager.GetShengWang() + (float)GameDataManager.GetShengWang() * GameTextManager.fightReward[1]));
 			this.result_result_1.text = "我方获胜！";
 			this.result_result_2.text = "获得了：";
-			// The amount is computed from the already updated total: 1200 × 0.2 shows 240.
-			this.result_money.text = ((int)((float)GameDataManager.GetMoneyTotal() * GameTextManager.fightReward[0])).ToString();
-			this.result_shengwang.text = ((int)((float)GameDataManager.GetShengWang() * GameTextManager.fightReward[1])).ToString();
+			this.result_money.text = (GameDataManager.GetMoneyTotal() - moneyTotal).ToString();
+			this.result_shengwang.text = (GameDataManager.GetShengWang() - shengWang).ToString();
 		}
 		else
 		{
@@ -153,8 +154,8 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 			GameDataManager.SetShengWang((int)((float)GameDataManager.GetShengWang() - (float)GameDataManager.GetShengWang() * GameTextManager.fightReward[3]));
 			this.result_result_1.text = "我方失败！";
 			this.result_result_2.text = "失去了：";
-			this.result_money.text = ((int)((float)GameDataManager.GetMoneyTotal() * GameTextManager.fightReward[2])).ToString();
-			this.result_shengwang.text = ((int)((float)GameDataManager.GetShengWang() * GameTextManager.fightReward[3])).ToString();
+			this.result_money.text = (moneyTotal - GameDataManager.GetMoneyTotal()).ToString();
+			this.result_shengwang.text = (shengWang - GameDataManager.GetShengWang()).ToString();
 		}
 		this.result_panel.gameObject.SetActive(true);
 	}
@@ -164,12 +165,14 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 	/// </summary>
 	private void ClickBtn_NO()
 	{
+		int moneyTotal = GameDataManager.GetMoneyTotal();
+		int shengWang = GameDataManager.GetShengWang();
 		GameDataManager.SetMoneyTotal((int)((float)GameDataManager.GetMoneyTotal() - (float)GameDataManager.GetMoneyTotal() * GameTextManager.fightReward[4]));
 		GameDataManager.SetShengWang((int)((float)GameDataManager.GetShengWang() - (float)GameDataManager.GetShengWang() * GameTextManager.fightReward[5]));
 		this.result_result_1.text = "我方认输！";
 		this.result_result_2.text = "失去了：";
-		this.result_money.text = ((int)((float)GameDataManager.GetMoneyTotal() * GameTextManager.fightReward[4])).ToString();
-		this.result_shengwang.text = ((int)((float)GameDataManager.GetShengWang() * GameTextManager.fightReward[5])).ToString();
+		this.result_money.text = (moneyTotal - GameDataManager.GetMoneyTotal()).ToString();
+		this.result_shengwang.text = (shengWang - GameDataManager.GetShengWang()).ToString();
 		this.result_panel.gameObject.SetActive(true);
 	}
 

@@ -19,12 +19,14 @@ public class NextYear_Action_JuQingResult_Panel : MonoBehaviour
 		// GameObject.Find only finds active objects, so BuLuoEvents must be active. Transform.Find
 		// also reaches the inactive end panel.
 		GameObject.Find("BuLuoEvents").transform.Find("NextYear_Action_JuQingEnd_Panel").gameObject.SetActive(true);
+		GameObject.Find("BuLuoEvents").transform.Find("NextYear_Action_JuQingEnd_Panel").GetComponent<NextYear_Action_JuQingEnd_Panel>().SetInfo(0);
 	}
 
 	private void ClickBtn_Share()
 	{
 		UnityEngine.Object.Destroy(base.transform.gameObject);
 		GameObject.Find("BuLuoEvents").transform.Find("NextYear_Action_JuQingEnd_Panel").gameObject.SetActive(true);
+		GameObject.Find("BuLuoEvents").transform.Find("NextYear_Action_JuQingEnd_Panel").GetComponent<NextYear_Action_JuQingEnd_Panel>().SetInfo(0);
 	}
 
 	private UIButton btn_OK;

@@ -1,0 +1,12 @@
+public struct ZhaoPin
+{
+	public string name;
+
+	public string skill;
+
+	public string department;
+
+	public int departmentIndex;
+
+	public int ability;
+}
