@@ -101,12 +101,12 @@ public class GameDataManager
 
 	public static string GetRandomRenWuName()
 	{
-		return GameTextManager.renWuName[UnityEngine.Random.Range(0, GameTextManager.renWuName.Count)];
+		return GameDataManager.GetRandom(GameTextManager.renWuName);
 	}
 
 	public static string GetRandomSkillName()
 	{
-		return GameTextManager.skillName[UnityEngine.Random.Range(0, GameTextManager.skillName.Count)];
+		return GameDataManager.GetRandom(GameTextManager.skillName);
 	}
 
 	public static int GetRandomDepartmentIndex()
@@ -124,7 +124,12 @@ public class GameDataManager
 	/// </summary>
 	private static string GetRandomBuLuoName()
 	{
-		return GameTextManager.group_name_1[UnityEngine.Random.Range(0, GameTextManager.group_name_1.Count)] + GameTextManager.group_name_2[UnityEngine.Random.Range(0, GameTextManager.group_name_2.Count)] + "市" + GameTextManager.group_name_3[UnityEngine.Random.Range(0, GameTextManager.group_name_3.Count)] + "医院";
+		return GameDataManager.GetRandom(GameTextManager.group_name_1) + GameDataManager.GetRandom(GameTextManager.group_name_2) + "市" + GameDataManager.GetRandom(GameTextManager.group_name_3) + "医院";
+	}
+
+	private static string GetRandom(List<string> list)
+	{
+		return list[UnityEngine.Random.Range(0, list.Count)];
 	}
 
 	public static GameData gameData;
