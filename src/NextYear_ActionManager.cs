@@ -11,18 +11,11 @@ public class NextYear_ActionManager : MonoBehaviour
 {
 	public static NextYear_ActionManager GetInstance()
 	{
-		bool flag = NextYear_ActionManager.Instance == null;
-		NextYear_ActionManager result;
-		if (flag)
+		if (NextYear_ActionManager.Instance == null)
 		{
 			NextYear_ActionManager.Instance = new NextYear_ActionManager();
-			result = NextYear_ActionManager.Instance;
 		}
-		else
-		{
-			result = NextYear_ActionManager.Instance;
-		}
-		return result;
+		return NextYear_ActionManager.Instance;
 	}
 
 	private void Start()
@@ -49,8 +42,7 @@ public class NextYear_ActionManager : MonoBehaviour
 	{
 		NextYear_ActionManager.GetInstance().MonthPlanContinue();
 		// The instance can lack this reference, so the button is looked up by name first.
-		bool flag = this.nextYearObj == null;
-		if (flag)
+		if (this.nextYearObj == null)
 		{
 			this.nextYearObj = GameObject.Find("NextYear_Button");
 		}
@@ -70,8 +62,7 @@ public class NextYear_ActionManager : MonoBehaviour
 	public void MonthPlanContinue()
 	{
 		NextYear_ActionManager.eventContinued = true;
-		bool flag = this.nextYearObj == null;
-		if (flag)
+		if (this.nextYearObj == null)
 		{
 			this.nextYearObj = GameObject.Find("NextYear_Button");
 		}
@@ -80,8 +71,7 @@ public class NextYear_ActionManager : MonoBehaviour
 
 	private void CheckEvent(int day)
 	{
-		bool flag = this.nextYearObj == null;
-		if (flag)
+		if (this.nextYearObj == null)
 		{
 			this.nextYearObj = GameObject.Find("NextYear_Button");
 		}
@@ -91,8 +81,7 @@ public class NextYear_ActionManager : MonoBehaviour
 		bool[] array = new bool[30];
 		for (int i = 0; i < array.Length; i++)
 		{
-			bool flag2 = UnityEngine.Random.Range(1, 100) <= GameTextManager.eventRatio[0];
-			if (flag2)
+			if (UnityEngine.Random.Range(1, 100) <= GameTextManager.eventRatio[0])
 			{
 				array[i] = true;
 			}
@@ -102,8 +91,7 @@ public class NextYear_ActionManager : MonoBehaviour
 			}
 		}
 		// Day 11 and day 20 replace the general roll with their own ratios.
-		bool flag3 = UnityEngine.Random.Range(1, 100) <= GameTextManager.eventRatio[1];
-		if (flag3)
+		if (UnityEngine.Random.Range(1, 100) <= GameTextManager.eventRatio[1])
 		{
 			array[10] = true;
 		}
@@ -111,8 +99,7 @@ public class NextYear_ActionManager : MonoBehaviour
 		{
 			array[10] = false;
 		}
-		bool flag4 = UnityEngine.Random.Range(1, 100) <= GameTextManager.eventRatio[2];
-		if (flag4)
+		if (UnityEngine.Random.Range(1, 100) <= GameTextManager.eventRatio[2])
 		{
 			array[19] = true;
 		}
@@ -121,8 +108,7 @@ public class NextYear_ActionManager : MonoBehaviour
 			array[19] = false;
 		}
 		// Day 29 can trigger only in December, and day 30 always triggers.
-		bool flag5 = GameDataManager.GetMonth() == 12;
-		if (flag5)
+		if (GameDataManager.GetMonth() == 12)
 		{
 			array[28] = true;
 		}
@@ -133,8 +119,7 @@ public class NextYear_ActionManager : MonoBehaviour
 		array[29] = true;
 		// Fixed days open prefabs 2, 4, 3 and 0 and hide the in-progress marker. A failed
 		// fixed-day roll opens nothing, because its array entry was overwritten with false.
-		bool flag6 = day == 11 && array[day - 1];
-		if (flag6)
+		if (day == 11 && array[day - 1])
 		{
 			this.SetActionPanelActive(2);
 			NextYear_ActionManager.eventContinued = false;
@@ -142,8 +127,7 @@ public class NextYear_ActionManager : MonoBehaviour
 		}
 		else
 		{
-			bool flag7 = day == 20 && array[day - 1];
-			if (flag7)
+			if (day == 20 && array[day - 1])
 			{
 				this.SetActionPanelActive(4);
 				NextYear_ActionManager.eventContinued = false;
@@ -151,8 +135,7 @@ public class NextYear_ActionManager : MonoBehaviour
 			}
 			else
 			{
-				bool flag8 = day == 29 && array[day - 1];
-				if (flag8)
+				if (day == 29 && array[day - 1])
 				{
 					this.SetActionPanelActive(3);
 					NextYear_ActionManager.eventContinued = false;
@@ -160,8 +143,7 @@ public class NextYear_ActionManager : MonoBehaviour
 				}
 				else
 				{
-					bool flag9 = day == 30 && array[day - 1];
-					if (flag9)
+					if (day == 30 && array[day - 1])
 					{
 						this.SetActionPanelActive(0);
 						NextYear_ActionManager.eventContinued = false;
@@ -171,8 +153,7 @@ public class NextYear_ActionManager : MonoBehaviour
 					{
 						// The general event (prefab 1) pauses the calendar but leaves the marker
 						// shown.
-						bool flag10 = array[day - 1];
-						if (flag10)
+						if (array[day - 1])
 						{
 							this.SetActionPanelActive(1);
 							NextYear_ActionManager.eventContinued = false;
@@ -194,13 +175,11 @@ public class NextYear_ActionManager : MonoBehaviour
 		int num2 = GameDataManager.gameData.month;
 		int num3 = GameDataManager.gameData.day;
 		num3++;
-		bool flag = num3 > 30;
-		if (flag)
+		if (num3 > 30)
 		{
 			num3 = 1;
 			num2++;
-			bool flag2 = num2 > 12;
-			if (flag2)
+			if (num2 > 12)
 			{
 				num2 = 1;
 				num++;
@@ -216,14 +195,12 @@ public class NextYear_ActionManager : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = NextYear_ActionManager.eventContinued;
-		if (flag)
+		if (NextYear_ActionManager.eventContinued)
 		{
 			NextYear_ActionManager.time_current = Time.time;
 			// At most one day passes per frame, however long the gap since the last tick.
 			// Time.time follows timeScale.
-			bool flag2 = Math.Abs(NextYear_ActionManager.time_current - NextYear_ActionManager.time_previous) > 1f;
-			if (flag2)
+			if (Math.Abs(NextYear_ActionManager.time_current - NextYear_ActionManager.time_previous) > 1f)
 			{
 				NextYear_ActionManager.time_previous = NextYear_ActionManager.time_current;
 				GameDataManager.UpdateUI_everyDay();

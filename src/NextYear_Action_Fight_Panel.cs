@@ -63,8 +63,7 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 		int num2 = 0;
 		for (int i = 0; i < list.Count; i++)
 		{
-			bool flag = list[i].ability > num2;
-			if (flag)
+			if (list[i].ability > num2)
 			{
 				num2 = list[i].ability;
 				num = i;
@@ -72,8 +71,7 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 		}
 		// When the department is empty our score is 0, so the rival, with at least 70, always
 		// wins.
-		bool flag2 = list.Count > 0;
-		if (flag2)
+		if (list.Count > 0)
 		{
 			ZhaoPin zhaoPin2 = list[num];
 			this.label_info_2.text = "我院[FCFD0B]" + zhaoPin.department + "[FFFFFF]主任医生：";
@@ -136,8 +134,7 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 		int moneyTotal = GameDataManager.GetMoneyTotal();
 		int shengWang = GameDataManager.GetShengWang();
 		// A tie counts as our win.
-		bool flag = this.meScore >= this.enemyScore;
-		if (flag)
+		if (this.meScore >= this.enemyScore)
 		{
 			// Gains are fractions of the current totals, truncated to int. For example, 1000 money
 			// with a rate of 0.2 becomes 1200.

@@ -38,8 +38,7 @@ public class NextYear_Action_Leaderboard_Total_Panel : MonoBehaviour
 		{
 			this.label_info_name[i].text = GameDataManager.gameData.buluo_qiTa_name[i];
 			this.label_info_number[i].text = GameTextManager.leaderboardStep[i].ToString();
-			bool flag = num2 == 10 && num >= GameTextManager.leaderboardStep[i];
-			if (flag)
+			if (num2 == 10 && num >= GameTextManager.leaderboardStep[i])
 			{
 				num2 = i;
 				this.label_info_name[i].text = "[1CFF00]" + Nongli.BLDateHelper.Truncate(GameDataManager.gameData.buluo_name, 5);
