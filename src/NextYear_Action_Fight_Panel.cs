@@ -45,11 +45,11 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 		string text = GameTextManager.group_name_1[index];
 		string text2 = GameTextManager.group_name_2[index2];
 		string text3 = GameTextManager.group_name_3[index3];
-		string text4 = text + text2 + "市" + text3 + "医院";
+		string hospitalName = text + text2 + "市" + text3 + "医院";
 		this.label_info_1.text = string.Concat(new string[]
 		{
 			"来自",
-			text4,
+			hospitalName,
 			"的[FCFD0B]",
 			zhaoPin.department,
 			"[FFFFFF]科室的，",
