@@ -138,8 +138,8 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 		{
 			// Gains are fractions of the current totals, truncated to int. For example, 1000 money
 			// with a rate of 0.2 becomes 1200.
-			GameDataManager.SetMoneyTotal((int)(GameDataManager.GetMoneyTotal() + GameDataManager.GetMoneyTotal() * GameTextManager.fightReward[0]));
-			GameDataManager.SetShengWang((int)(GameDataManager.GetShengWang() + GameDataManager.GetShengWang() * GameTextManager.fightReward[1]));
+			GameDataManager.SetMoneyTotal((int)(moneyTotal + moneyTotal * GameTextManager.fightReward[0]));
+			GameDataManager.SetShengWang((int)(shengWang + shengWang * GameTextManager.fightReward[1]));
 			this.result_result_1.text = "我方获胜！";
 			this.result_result_2.text = "获得了：";
 			this.result_money.text = (GameDataManager.GetMoneyTotal() - moneyTotal).ToString();
@@ -147,8 +147,8 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 		}
 		else
 		{
-			GameDataManager.SetMoneyTotal((int)(GameDataManager.GetMoneyTotal() - GameDataManager.GetMoneyTotal() * GameTextManager.fightReward[2]));
-			GameDataManager.SetShengWang((int)(GameDataManager.GetShengWang() - GameDataManager.GetShengWang() * GameTextManager.fightReward[3]));
+			GameDataManager.SetMoneyTotal((int)(moneyTotal - moneyTotal * GameTextManager.fightReward[2]));
+			GameDataManager.SetShengWang((int)(shengWang - shengWang * GameTextManager.fightReward[3]));
 			this.result_result_1.text = "我方失败！";
 			this.result_result_2.text = "失去了：";
 			this.result_money.text = (moneyTotal - GameDataManager.GetMoneyTotal()).ToString();
@@ -164,8 +164,8 @@ public class NextYear_Action_Fight_Panel : MonoBehaviour
 	{
 		int moneyTotal = GameDataManager.GetMoneyTotal();
 		int shengWang = GameDataManager.GetShengWang();
-		GameDataManager.SetMoneyTotal((int)(GameDataManager.GetMoneyTotal() - GameDataManager.GetMoneyTotal() * GameTextManager.fightReward[4]));
-		GameDataManager.SetShengWang((int)(GameDataManager.GetShengWang() - GameDataManager.GetShengWang() * GameTextManager.fightReward[5]));
+		GameDataManager.SetMoneyTotal((int)(moneyTotal - moneyTotal * GameTextManager.fightReward[4]));
+		GameDataManager.SetShengWang((int)(shengWang - shengWang * GameTextManager.fightReward[5]));
 		this.result_result_1.text = "我方认输！";
 		this.result_result_2.text = "失去了：";
 		this.result_money.text = (moneyTotal - GameDataManager.GetMoneyTotal()).ToString();
